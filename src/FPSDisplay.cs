@@ -1,0 +1,32 @@
+using UnityEngine;
+
+public class FPSDisplay : MonoBehaviour
+{
+	float deltaTime;
+	
+	void Update()
+	{
+		// Moving average: each frame shifts 10% of the way toward the latest frame time.
+		deltaTime += (Time.deltaTime - deltaTime) * 0.1f;
+	}
+	
+	void OnGUI()
+	{
+		int w = Screen.width, h = Screen.height;
+		
+		GUIStyle style = new GUIStyle();
+		
+		// Label height and font size are 2% of screen height in integer pixels; 1080 gives 21.
+		Rect rect = new Rect(0, 0, w, h * 2 / 100);
+		style.alignment = TextAnchor.UpperLeft;
+		style.fontSize = h * 2 / 100;
+		style.normal.textColor = new Color (0f, 0f, 0.5f, 1);
+		
+		float msec = deltaTime *  1000.0f;
+		float fps = 1.0f / deltaTime;
+
+		string text = string.Format("{0:0.0} ms ({1:0.} fps)", msec, fps);
+		
+		GUI.Label(rect, text, style);
+	}
+}
