@@ -1,0 +1,123 @@
+// Stand-in for the Unibill in-app billing plugin: reads its items from Resources/unibillInventory.json
+// and answers as a store where nothing is paid; only a test may mark an item paid.
+using System;
+using System.Collections.Generic;
+using System.Text.Json;
+using UnityEngine;
+using Unibill.Impl;
+
+namespace Unibill.Impl
+{
+	public enum UnibillState { SUCCESS, SUCCESS_WITH_ERRORS, CRITICAL_ERROR }
+	public enum UnibillError { UNIBILL_MISSING_INVENTORY, UNIBILL_BILLING_UNAVAILABLE, UNIBILL_BILLING_RESTRICTED }
+	public enum PurchaseFailureReason { PAYMENT_DECLINED, UNIBILL_BILLING_RESTRICTED }
+}
+
+namespace Unibill
+{
+	public class PurchaseEvent
+	{
+		public PurchasableItem PurchasedItem { get; internal set; }
+		public string Receipt { get; internal set; }
+	}
+
+	public class PurchaseFailedEvent
+	{
+		public PurchasableItem PurchasedItem { get; internal set; }
+		public PurchaseFailureReason Reason { get; internal set; }
+	}
+
+	public class PurchasableItem
+	{
+		public string Id { get; internal set; }
+		public string name { get; internal set; }
+		public string isoCurrencySymbol { get; internal set; }
+		public decimal priceInLocalCurrency { get; internal set; }
+	}
+
+	public static class Unibiller
+	{
+		// Settings for the host and tests.
+		public static bool FailInitialise;
+		public static bool BillingRestricted;
+
+		public static event Action<UnibillState> onBillerReady;
+		public static event Action<bool> onTransactionsRestored;
+		public static event Action<PurchaseFailedEvent> onPurchaseFailed;
+		public static event Action<PurchaseEvent> onPurchaseCompleteEvent;
+		public static event Action<PurchasableItem> onPurchaseDeferred;
+
+		public static UnibillError[] Errors { get; private set; } = new UnibillError[0];
+
+		static readonly Dictionary<string, PurchasableItem> items = new Dictionary<string, PurchasableItem>();
+		static readonly Dictionary<string, int> counts = new Dictionary<string, int>();
+		static readonly HashSet<string> paid = new HashSet<string>();
+		static bool ready;
+
+		public static void MarkPaidForTest(string id) { paid.Add(id); }
+		public static void ResetForTest() { paid.Clear(); counts.Clear(); ready = FailInitialise = BillingRestricted = false; }
+
+		public static void Initialise()
+		{
+			items.Clear();
+			List<UnibillError> errors = new List<UnibillError>();
+			TextAsset inventory = Resources.Load<TextAsset>("unibillInventory");
+			if (inventory == null) errors.Add(UnibillError.UNIBILL_MISSING_INVENTORY);
+			else
+				foreach (JsonElement e in JsonDocument.Parse(inventory.text).RootElement.GetProperty("items").EnumerateArray())
+				{
+					PurchasableItem item = new PurchasableItem
+					{
+						Id = e.GetProperty("id").GetString(),
+						name = e.GetProperty("name").GetString(),
+						isoCurrencySymbol = e.GetProperty("currency").GetString(),
+						priceInLocalCurrency = e.GetProperty("price").GetDecimal()
+					};
+					items[item.Id] = item;
+				}
+			if (FailInitialise) errors.Add(UnibillError.UNIBILL_BILLING_UNAVAILABLE);
+			if (BillingRestricted) errors.Add(UnibillError.UNIBILL_BILLING_RESTRICTED);
+			Errors = errors.ToArray();
+			ready = inventory != null && !FailInitialise;
+			UnibillState state = !ready ? UnibillState.CRITICAL_ERROR : errors.Count > 0 ? UnibillState.SUCCESS_WITH_ERRORS : UnibillState.SUCCESS;
+			EngineHost.Print("unibill: initialised, " + items.Count + " items, " + state);
+			onBillerReady?.Invoke(state);
+		}
+
+		public static void initiatePurchase(string id)
+		{
+			PurchasableItem item;
+			if (!ready || !items.TryGetValue(id, out item)) { EngineHost.Print("unibill: cannot purchase " + id + (ready ? ": unknown item" : ": biller not ready")); return; }
+			if (BillingRestricted || !paid.Contains(id))
+			{
+				PurchaseFailureReason reason = BillingRestricted ? PurchaseFailureReason.UNIBILL_BILLING_RESTRICTED : PurchaseFailureReason.PAYMENT_DECLINED;
+				EngineHost.Print("unibill: purchase of " + id + " failed: " + reason);
+				onPurchaseFailed?.Invoke(new PurchaseFailedEvent { PurchasedItem = item, Reason = reason });
+				return;
+			}
+			Complete(item, "purchase");
+		}
+
+		public static void restoreTransactions()
+		{
+			bool ok = ready && !BillingRestricted;
+			if (ok) foreach (string id in paid) if (items.ContainsKey(id)) Complete(items[id], "restore");
+			EngineHost.Print("unibill: restore " + (ok ? "finished" : "failed"));
+			onTransactionsRestored?.Invoke(ok);
+		}
+
+		static void Complete(PurchasableItem item, string how)
+		{
+			counts.TryGetValue(item.Id, out int n);
+			counts[item.Id] = how == "restore" ? Math.Max(n, 1) : n + 1;
+			EngineHost.Print("unibill: " + how + " of " + item.Id + " completed (" + item.priceInLocalCurrency + " " + item.isoCurrencySymbol + ")");
+			onPurchaseCompleteEvent?.Invoke(new PurchaseEvent { PurchasedItem = item, Receipt = how + ":" + item.Id + ":" + counts[item.Id] });
+		}
+
+		public static int GetPurchaseCount(PurchasableItem item)
+		{
+			counts.TryGetValue(item.Id, out int n);
+			return n;
+		}
+	}
+}
