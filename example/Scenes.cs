@@ -96,10 +96,10 @@ public static class Scenes
 		GameObject opponents = Go("Opponents");
 		EnemyPoolerScript small = Go("EnemyPooler").Add<EnemyPoolerScript>();
 		small.opponentHolder = opponents.transform;
-		small.pooledAmount = 6;
+		small.pooledAmount = 10;
 		EnemyBigPoolerScript big = Go("EnemyBigPooler").Add<EnemyBigPoolerScript>();
 		big.opponentHolder = opponents.transform;
-		big.pooledAmount = 6;
+		big.pooledAmount = 10;
 		small.pooledTypes = new GameObject[8];
 		big.pooledTypes = new GameObject[8];
 		for (int i = 0; i < 8; i++)
