@@ -14,6 +14,8 @@ public static class Program
 		{
 			Commands.Run(line);
 		}
+		// The app's end saves its prefs, as the engine does when an app quits.
+		PlayerPrefs.Save();
 		return 0;
 	}
 

@@ -18,6 +18,7 @@ public static class Screens
 		{
 			TutorialPopupManager tutorial = Ui("TutorialPopupManager", null).AddComponent<TutorialPopupManager>();
 			tutorial.popup = Ui("TutorialPopUp", tutorial.gameObject);
+			Label("TutorialText", tutorial.popup, "HOLD TO RUN, LIFT FOR SLOW MOTION, FLICK UP TO SHOOT");
 			Btn("TutorialClose", tutorial.popup, menu.HideTutorialPopup);
 		}
 
@@ -72,6 +73,8 @@ public static class Screens
 		retry.adsController = ads;
 		retry.retryAd = Btn("RetryAd", tackled, retry.RetryAdButton).gameObject;
 		retry.retryFree = Btn("RetryFree", tackled, gc.RestartLevel).gameObject;
+		Label("RetryAdText", retry.retryAd, "WATCH A VIDEO TO RETRY");
+		Label("RetryFreeText", retry.retryFree, "RETRY FOR FREE");
 		retry.retryError = Ui("RetryError", tackled);
 		Label("RetryErrorText", retry.retryError, "NO VIDEO AVAILABLE");
 		Btn("RetryErrorOk", retry.retryError, retry.HideError);
@@ -106,7 +109,7 @@ public static class Screens
 		share.iOSShare = tween.shareFlagIOS.gameObject;
 		tween.cherryPick = Rect(Btn("DeveloperPage", gameOver, share.CherryPickButton).gameObject);
 		tween.youTubeFlag = Rect(Btn("YouTube", gameOver, share.YouTubeButton).gameObject);
-		GameObject rate = Ui("RatePopUp", gameOver, false);
+		GameObject rate = Img("RatePopUp", gameOver, false).gameObject;
 		Label("RateText", rate, "ENJOYING THE GAME? RATE IT!");
 		Btn("Rate", rate, share.Rate);
 		Btn("RateLater", rate, share.RateLater);
@@ -174,6 +177,7 @@ public static class Screens
 		{
 			socialController.socialPopUp = socialPopUp;
 			Btn("SocialButton", main, socialController.ShowSocialPopUp);
+			Btn("RateButton", main, gc.RunRateURL);
 			Btn("Leaderboards", socialPopUp, socialController.ShowLeaderboard);
 			Btn("Achievements", socialPopUp, socialController.ShowAchievements);
 			Btn("LogOut", socialPopUp, socialController.LogOut);
@@ -185,11 +189,14 @@ public static class Screens
 		noInternet.internetErrorPopUpGameOver = internetError;
 		Btn("InternetErrorOk", noInternet.internetErrorPopUp, noInternet.HideError);
 		ShowBuyErrorPopUp buyError = Ui("BuyError", null).AddComponent<ShowBuyErrorPopUp>();
-		buyError.errorObject = Label("BuyErrorText", buyError.gameObject, "PURCHASE FAILED").gameObject;
+		buyError.errorObject = Ui("BuyErrorPopUp", buyError.gameObject);
+		Label("BuyErrorText", buyError.errorObject, "PURCHASE FAILED");
+		Btn("BuyErrorOk", buyError.errorObject, buyError.HideError);
 		gc.socialPopUp = socialPopUp;
 		menu.socialCanvas = socialCanvas;
 
 		GameObject escape = Ui("Escape", null, false);
+		Label("EscapeText", escape, "PAUSED");
 		Btn("Resume", escape, gc.HideEscapePopUp);
 		Btn("Quit", escape, gc.QuitGame);
 		gc.escapeCanvas = escape;
@@ -199,6 +206,8 @@ public static class Screens
 		LeaderboardUpdateScript list = leaderboard.Add<LeaderboardUpdateScript>();
 		list.nicknames = Label("Nicknames", leaderboard);
 		list.points = Label("Points", leaderboard);
+		list.nicknames.gameObject.Add<LetterSpacing>().spacing = 10;
+		Btn("LeaderboardClose", leaderboard, () => leaderboard.SetActive(false));
 		Btn("LeaderboardButton", main, () => leaderboard.SetActive(true));
 	}
 
@@ -208,6 +217,10 @@ public static class Screens
 		Button b = Btn(name, parent, click);
 		b.gameObject.Add<ButtonDisabledSprite>().enabled = Art(name);
 		b.GetComponent<ButtonDisabledSprite>().disabled = Art(name + " disabled");
+		// The left arrow is the right one mirrored; its light pulse keeps the mirroring.
+		b.gameObject.Add<TweenPulseLight>().positive = name == "Next";
+		if (name != "Next")
+			b.transform.localScale = new Vector3(-1, 1, 1);
 		EventTrigger trigger = b.gameObject.Add<EventTrigger>();
 		trigger.triggers.Add(Entry(EventTriggerType.PointerDown, down));
 		trigger.triggers.Add(Entry(EventTriggerType.PointerUp, up));

@@ -101,10 +101,6 @@ public class GameOverUpdateScript : MonoBehaviour
 
 
 
-        ReportScore();
-
-
-
 		ObscuredPrefs.SetInt("gamesToAd", ObscuredPrefs.GetInt("gamesToAd") + 1);
 
 		ObscuredPrefs.SetInt("gamesToUnityAd", ObscuredPrefs.GetInt("gamesToUnityAd") + 1);
@@ -114,6 +110,8 @@ public class GameOverUpdateScript : MonoBehaviour
 		int total=ObscuredPrefs.GetInt("total");
 
 		ObscuredPrefs.SetInt("total", total + AppSettings.Level);
+
+		ReportScore();
 
 
 

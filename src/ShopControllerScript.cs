@@ -267,6 +267,7 @@ public class ShopControllerScript : MonoBehaviour {
 			{
 				if(skinID < 22)
 				{
+					spawnerScript.ShowNext();
 					RightButton();
 				}
 				buttonDownTimer = 0f;
@@ -283,6 +284,7 @@ public class ShopControllerScript : MonoBehaviour {
 			{
 				if(skinID > 0)
 				{
+					spawnerScript.ShowPrevious();
 					LeftButton();
 				}
 				buttonDownTimer = 0f;

@@ -18,9 +18,14 @@ public static class Session
 	{
 		if (initial == null)
 			initial = Statics().ToDictionary(f => f, f => f.GetValue(null));
+		else
+			PlayerPrefs.Save(); // the previous run ends as the example's does
+
 		foreach (var pair in initial)
 			pair.Key.SetValue(null, Copy(pair.Value));
 		EngineHost.Reset();
+		GooglePlayGames.PlayGamesPlatform.ResetForTest();
+		Unibill.Unibiller.ResetForTest();
 		Output = new List<string>();
 		EngineHost.Output = Output.Add;
 		data ??= Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));

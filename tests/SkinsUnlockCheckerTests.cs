@@ -7,10 +7,11 @@ using Xunit;
 public class SkinsUnlockCheckerTests : IDisposable
 {
 	// Reset reloads saved prefs from disk, and the checker saves: each test gets its own folder.
-	readonly string dataPath = EngineHost.DataPath = Path.Combine(Path.GetTempPath(), "skins-" + Guid.NewGuid());
+	readonly string dataPath = EngineHost.DataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
 
 	public void Dispose()
 	{
+		Array.Clear(SkinsUnlockChecker.isNew);
 		if (Directory.Exists(dataPath)) Directory.Delete(dataPath, true);
 	}
 

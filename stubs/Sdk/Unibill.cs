@@ -53,6 +53,31 @@ namespace Unibill
 		static readonly Dictionary<string, int> counts = new Dictionary<string, int>();
 		static readonly HashSet<string> paid = new HashSet<string>();
 		static bool ready;
+		// The store answers a purchase or restore a moment later, as a real one does after its own dialog.
+		const float AnswerDelay = 1f;
+		static readonly List<(float due, Action answer)> answers = new List<(float, Action)>();
+		static Store store;
+
+		class Store : MonoBehaviour
+		{
+			void Update()
+			{
+				foreach (var a in answers.ToArray())
+					if (a.due <= Time.realtimeSinceStartup) { answers.Remove(a); a.answer(); }
+			}
+		}
+
+		static void Later(Action answer)
+		{
+			if (store == null)
+			{
+				answers.Clear();
+				GameObject go = new GameObject("~Unibill");
+				UnityEngine.Object.DontDestroyOnLoad(go);
+				store = go.AddComponent<Store>();
+			}
+			answers.Add((Time.realtimeSinceStartup + AnswerDelay, answer));
+		}
 
 		public static void MarkPaidForTest(string id) { paid.Add(id); }
 		public static void ResetForTest() { paid.Clear(); counts.Clear(); ready = FailInitialise = BillingRestricted = false; }
@@ -88,6 +113,13 @@ namespace Unibill
 		{
 			PurchasableItem item;
 			if (!ready || !items.TryGetValue(id, out item)) { EngineHost.Print("unibill: cannot purchase " + id + (ready ? ": unknown item" : ": biller not ready")); return; }
+			EngineHost.Print("unibill: purchase of " + id + " asked");
+			Later(() => Answer(item));
+		}
+
+		static void Answer(PurchasableItem item)
+		{
+			string id = item.Id;
 			if (BillingRestricted || !paid.Contains(id))
 			{
 				PurchaseFailureReason reason = BillingRestricted ? PurchaseFailureReason.UNIBILL_BILLING_RESTRICTED : PurchaseFailureReason.PAYMENT_DECLINED;
@@ -99,6 +131,12 @@ namespace Unibill
 		}
 
 		public static void restoreTransactions()
+		{
+			EngineHost.Print("unibill: restore asked");
+			Later(Restore);
+		}
+
+		static void Restore()
 		{
 			bool ok = ready && !BillingRestricted;
 			if (ok) foreach (string id in paid) if (items.ContainsKey(id)) Complete(items[id], "restore");

@@ -312,7 +312,7 @@ namespace UnityEngine
         public static void LoadLevel(int index) => EngineHost.RequestLoad(index);
         public static void LoadLevel(string name) => EngineHost.RequestLoad(EngineHost.SceneIndex(name));
         public static void OpenURL(string url) => EngineHost.Print("OpenURL " + url);
-        public static void Quit() { EngineHost.QuitRequested = true; EngineHost.Print("Application.Quit"); }
+        public static void Quit() { PlayerPrefs.Save(); EngineHost.QuitRequested = true; EngineHost.Print("Application.Quit"); }
         public static NetworkReachability internetReachability
         {
             get
