@@ -7,8 +7,17 @@ public static class Program
 {
 	public static int Main(string[] args)
 	{
-		string data = args.Length > 1 && args[0] == "--data" ? args[1] : Path.Combine(AppContext.BaseDirectory, "data");
+		int at = Array.IndexOf(args, "--data");
+		string data = at >= 0 && at + 1 < args.Length ? args[at + 1] : Path.Combine(AppContext.BaseDirectory, "data");
+		// The stand-ins' settings for the services' failure paths.
+		Supersonic.NoVideo = Array.IndexOf(args, "--no-video") >= 0;
+		GooglePlayGames.PlayGamesPlatform.FailSignIn = Array.IndexOf(args, "--fail-sign-in") >= 0;
+		Unibill.Unibiller.FailInitialise = Array.IndexOf(args, "--biller-not-ready") >= 0;
 		Start(data);
+		// A seed makes a typed session repeat the same defender waves.
+		int seed = Array.IndexOf(args, "--seed");
+		if (seed >= 0 && seed + 1 < args.Length)
+			UnityEngine.Random.InitState(int.Parse(args[seed + 1]));
 		string line;
 		while (!EngineHost.QuitRequested && (line = Console.ReadLine()) != null)
 		{
