@@ -30,6 +30,7 @@ public static class Session
 		EngineHost.Output = Output.Add;
 		data ??= Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
 		Program.Start(data);
+		UnityEngine.Random.InitState(0); // the same waves on every run, as the example's --seed gives
 		return data;
 	}
 
