@@ -1,5 +1,6 @@
 // Turns a typed line into time, touches, key presses, button clicks and app messages for the stand-in engine.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using UnityEngine;
@@ -35,12 +36,27 @@ public static class Commands
 		return float.Parse(s, CultureInfo.InvariantCulture);
 	}
 
+	// The active object of that name, unless a screen stands over it.
 	static GameObject Find(string name)
 	{
 		GameObject go = EngineHost.All<Transform>().Select(t => t.gameObject).FirstOrDefault(g => g.name == name && g.activeInHierarchy);
 		if (go == null)
 			EngineHost.Print("no active object named " + name);
+		else if (Covered(go))
+		{
+			EngineHost.Print(name + " is covered by another screen");
+			return null;
+		}
 		return go;
+	}
+
+	// A screen with a background image, built after the one holding the object, covers it and takes its
+	// pointer, as a canvas drawn above does.
+	static bool Covered(GameObject go)
+	{
+		List<Transform> all = EngineHost.All<Transform>().ToList();
+		return all.Skip(all.IndexOf(go.transform.root) + 1)
+			.Any(t => t.parent == null && t.gameObject.activeInHierarchy && t is RectTransform && t.GetComponent<Image>() != null);
 	}
 
 	static void Click(string name)

@@ -41,6 +41,7 @@ public static class Scenes
 		BuildSound();
 		GameObject controller = Go("GameController");
 		controller.Add<IgnoreCollisionScript>();
+		controller.Add<DebugLog>();
 		GameObject fps = Go("FPS");
 		fps.Add<FPSDisplay>();
 		Go("EventSystem").Add<EventSystem>();
@@ -168,6 +169,7 @@ public static class Scenes
 	static void BuildSound()
 	{
 		GameObject sound = Go("SoundManager");
+		sound.Add<DontDestroy>();
 		SoundManagerScript s = sound.Add<SoundManagerScript>();
 		sound.Add<AudioSource>();
 		s.giftOpen = Clip("gift open");
@@ -218,6 +220,7 @@ public static class Scenes
 		GameObject pushRight = Go("PushSpinRight", p, 0.5f, 0.8f, null, SkaterLayer);
 		pushRight.Add<PlayerPushSpinRightScript>().playerAnimator = animator;
 		Box(pushRight, 0.5f, 0.4f);
+		p.Add<AttackSenseScript>().attackSense = Go("AttackSense", p, 0, 1.5f, active: false);
 		return p;
 	}
 
@@ -255,12 +258,13 @@ public static class Scenes
 		Go("H2", t, 0, 40);
 		Box(Go("SpawnNext", t, 0, 0, "SpawnNext", FieldLayer), 1, 1);
 		Go("Marker", t, 0, 35);
-		Box(Go("Touchdown", t, 0, 48, "Touchdown", ZoneLayer), 18, 1);
+		GameObject touchdown = Go("Touchdown", t, 0, 48, "Touchdown", ZoneLayer);
+		Box(touchdown, 18, 1);
+		touchdown.Add<TouchdownDistanceCrowdActionScript>();
 		Box(Go("AttackEnd", t, 0, 56, "AttackEnd", ZoneLayer), 18, 1);
 		GameObject goal = Go("goal", t, 0, 60);
 		Anim(goal);
 		Sprite(goal, "goal", 6, 2);
-		goal.Add<TouchdownDistanceCrowdActionScript>();
 		Box(Go("GoalEnd", t, 0, 62, "GoalEnd", ZoneLayer), 18, 1);
 		Box(Go("YouMissed", t, 0, 63.5f, null, ZoneLayer), 8, 1).gameObject.Add<YouMissedDestroyerScript>();
 		return t;

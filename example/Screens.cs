@@ -11,6 +11,7 @@ public static class Screens
 		SkinsUnlockChecker skinChecker, CheckInternetConnection internet, AdsController ads)
 	{
 		GameObject social = Go("Social");
+		social.Add<DontDestroy2>();
 		SocialController socialController = restart ? null : social.Add<SocialController>();
 		UnibillDribble unibill = Go("Unibill").Add<UnibillDribble>();
 		unibill.menuManager = menu;
@@ -25,6 +26,7 @@ public static class Screens
 		// Main menu.
 		GameObject main = Ui("MainMenu", null);
 		Animator hide = Anim(main, "HideMainMenu", "Hidden");
+		hide.MapEvent("Hidden", "DisableObject");
 		MenuAnimationScript start = main.Add<MenuAnimationScript>();
 		start.hideMenu = hide;
 		start.touchPos = new Vector2(0, -20);
@@ -68,7 +70,7 @@ public static class Screens
 
 		// Tackled screen.
 		GameObject tackled = Ui("Tackled", null, false);
-		GameObject gameOver = Ui("GameOver", null, false);
+		GameObject gameOver = Img("GameOver", null, false).gameObject;
 		TackleRetryButton2 retry = tackled.Add<TackleRetryButton2>();
 		retry.adsController = ads;
 		retry.retryAd = Btn("RetryAd", tackled, retry.RetryAdButton).gameObject;
@@ -103,9 +105,11 @@ public static class Screens
 		tween.fbFlag = Rect(Btn("Facebook", gameOver, share.FacebookButton).gameObject);
 		tween.tweetFlag = Rect(Btn("Twitter", gameOver, share.TwitterButton).gameObject);
 		tween.shareFlagAndroid = Rect(Btn("AndroidShare", gameOver, share.ShareIntentAndroid).gameObject);
+		tween.shareFlagAndroid.gameObject.Add<DisableForIOS>();
 		share.androidShare = tween.shareFlagAndroid.gameObject;
 		tween.shareFlagIOS = Rect(Btn("IOSShareButton", gameOver).gameObject);
-		IOSShare iosShare = tween.shareFlagIOS.gameObject.Add<IOSShare>();
+		tween.shareFlagIOS.gameObject.Add<IOSShare>();
+		tween.shareFlagIOS.gameObject.Add<DisableForAndroid>();
 		share.iOSShare = tween.shareFlagIOS.gameObject;
 		tween.cherryPick = Rect(Btn("DeveloperPage", gameOver, share.CherryPickButton).gameObject);
 		tween.youTubeFlag = Rect(Btn("YouTube", gameOver, share.YouTubeButton).gameObject);
@@ -145,7 +149,7 @@ public static class Screens
 		shopScript.likeError = Ui("LikeError", shop, false);
 		Label("LikeErrorText", shopScript.likeError, "NO INTERNET CONNECTION");
 		Btn("LikeErrorOk", shopScript.likeError, shopScript.HideLikeError);
-		shopScript.newSkin = Label("NewMark", shop, "NEW").gameObject;
+		shopScript.newSkin = Label("NewMark", shop, "NEW", false).gameObject;
 		shopScript.newSkinOnButton = Label("NewOnButton", shop, "NEW").gameObject;
 		Btn("Back", shop, menu.SkitToMenuBack);
 		menu.skinCamera = shop;
@@ -195,7 +199,7 @@ public static class Screens
 		gc.socialPopUp = socialPopUp;
 		menu.socialCanvas = socialCanvas;
 
-		GameObject escape = Ui("Escape", null, false);
+		GameObject escape = Img("Escape", null, false).gameObject;
 		Label("EscapeText", escape, "PAUSED");
 		Btn("Resume", escape, gc.HideEscapePopUp);
 		Btn("Quit", escape, gc.QuitGame);

@@ -56,7 +56,7 @@ public class SocialShareRateTests
 		Assert.True(Session.Printed("play games: score 7 reported on YOUR_LEADERBOARD_ID_SCORE"));
 		Assert.True(Session.Printed("play games: score 30 reported on YOUR_LEADERBOARD_ID_TOTAL"));
 		SocialController.GetInstance().CheckAchievements();
-		Session.Run("click SocialButton");
+		Session.Run("click PlayAgain", "wait 1", "click SocialButton");
 		Assert.True(ShownText("[LogOutText] LOG OUT"));
 		Session.Run("click Leaderboards", "click Achievements");
 		Assert.True(Session.Printed("  YOUR_LEADERBOARD_ID_SCORE: Player 7"));

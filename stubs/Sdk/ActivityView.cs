@@ -5,7 +5,7 @@ namespace IndieYP
 {
 	public static class ActivityView
 	{
-		public enum UIActivityType { PostToFacebook, PostToTwitter, Message, Mail, Print, CopyToPasteboard }
+		public enum UIActivityType { }
 
 		public static void Share(string text, string subject, byte[] image, uint length, UIActivityType[] excluded)
 		{

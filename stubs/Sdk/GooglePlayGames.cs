@@ -13,9 +13,9 @@ namespace GooglePlayGames
 {
 	public class PlayGamesPlatform : ISocialPlatform
 	{
-		// Settings for the host and tests: sign-in fails; the signed-in player's name.
+		// Setting for the host and tests: sign-in fails.
 		public static bool FailSignIn;
-		public static string PlayerName = "Player";
+		const string PlayerName = "Player";
 
 		public static PlayGamesPlatform Instance { get; private set; } = new PlayGamesPlatform();
 

@@ -5,16 +5,11 @@ using UnityEngine;
 
 public class SupersonicPlacement
 {
-	public string PlacementName { get; }
-	public string RewardName { get; }
-	public int RewardAmount { get; }
+	readonly string name;
 
-	public SupersonicPlacement(string placementName, string rewardName, int rewardAmount)
-	{
-		PlacementName = placementName; RewardName = rewardName; RewardAmount = rewardAmount;
-	}
+	public SupersonicPlacement(string placementName) { name = placementName; }
 
-	public override string ToString() { return PlacementName + ": " + RewardAmount + " " + RewardName; }
+	public override string ToString() { return name; }
 }
 
 public static class SupersonicEvents
@@ -53,7 +48,7 @@ public static class Supersonic
 			SupersonicEvents.Rewarded(p);
 			Print("rewarded video closed");
 		}
-		public SupersonicPlacement getPlacementInfo(string name) { return new SupersonicPlacement(name, "Retry", 1); }
+		public SupersonicPlacement getPlacementInfo(string name) { return new SupersonicPlacement(name); }
 
 		public void initInterstitial(string appKey, string userId) { interstitial = true; }
 		public void showInterstitial() { Print(interstitial ? "interstitial shown and closed" : "no interstitial ready"); }

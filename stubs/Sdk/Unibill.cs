@@ -8,7 +8,7 @@ using Unibill.Impl;
 
 namespace Unibill.Impl
 {
-	public enum UnibillState { SUCCESS, SUCCESS_WITH_ERRORS, CRITICAL_ERROR }
+	public enum UnibillState { SUCCESS, CRITICAL_ERROR }
 	public enum UnibillError { UNIBILL_MISSING_INVENTORY, UNIBILL_BILLING_UNAVAILABLE, UNIBILL_BILLING_RESTRICTED }
 	public enum PurchaseFailureReason { PAYMENT_DECLINED, UNIBILL_BILLING_RESTRICTED }
 }
@@ -37,9 +37,8 @@ namespace Unibill
 
 	public static class Unibiller
 	{
-		// Settings for the host and tests.
+		// Setting for the host and tests: the billing service is unavailable.
 		public static bool FailInitialise;
-		public static bool BillingRestricted;
 
 		public static event Action<UnibillState> onBillerReady;
 		public static event Action<bool> onTransactionsRestored;
@@ -80,7 +79,7 @@ namespace Unibill
 		}
 
 		public static void MarkPaidForTest(string id) { paid.Add(id); }
-		public static void ResetForTest() { paid.Clear(); counts.Clear(); ready = FailInitialise = BillingRestricted = false; }
+		public static void ResetForTest() { paid.Clear(); counts.Clear(); ready = FailInitialise = false; }
 
 		public static void Initialise()
 		{
@@ -101,10 +100,9 @@ namespace Unibill
 					items[item.Id] = item;
 				}
 			if (FailInitialise) errors.Add(UnibillError.UNIBILL_BILLING_UNAVAILABLE);
-			if (BillingRestricted) errors.Add(UnibillError.UNIBILL_BILLING_RESTRICTED);
 			Errors = errors.ToArray();
 			ready = inventory != null && !FailInitialise;
-			UnibillState state = !ready ? UnibillState.CRITICAL_ERROR : errors.Count > 0 ? UnibillState.SUCCESS_WITH_ERRORS : UnibillState.SUCCESS;
+			UnibillState state = ready ? UnibillState.SUCCESS : UnibillState.CRITICAL_ERROR;
 			EngineHost.Print("unibill: initialised, " + items.Count + " items, " + state);
 			onBillerReady?.Invoke(state);
 		}
@@ -120,9 +118,9 @@ namespace Unibill
 		static void Answer(PurchasableItem item)
 		{
 			string id = item.Id;
-			if (BillingRestricted || !paid.Contains(id))
+			if (!paid.Contains(id))
 			{
-				PurchaseFailureReason reason = BillingRestricted ? PurchaseFailureReason.UNIBILL_BILLING_RESTRICTED : PurchaseFailureReason.PAYMENT_DECLINED;
+				PurchaseFailureReason reason = PurchaseFailureReason.PAYMENT_DECLINED;
 				EngineHost.Print("unibill: purchase of " + id + " failed: " + reason);
 				onPurchaseFailed?.Invoke(new PurchaseFailedEvent { PurchasedItem = item, Reason = reason });
 				return;
@@ -138,10 +136,9 @@ namespace Unibill
 
 		static void Restore()
 		{
-			bool ok = ready && !BillingRestricted;
-			if (ok) foreach (string id in paid) if (items.ContainsKey(id)) Complete(items[id], "restore");
-			EngineHost.Print("unibill: restore " + (ok ? "finished" : "failed"));
-			onTransactionsRestored?.Invoke(ok);
+			if (ready) foreach (string id in paid) if (items.ContainsKey(id)) Complete(items[id], "restore");
+			EngineHost.Print("unibill: restore " + (ready ? "finished" : "failed"));
+			onTransactionsRestored?.Invoke(ready);
 		}
 
 		static void Complete(PurchasableItem item, string how)

@@ -26,7 +26,6 @@ namespace UnityEngine
         internal float Scale(bool y) { var s = transform.lossyScale; return Mathf.Abs(y ? s.y : s.x); }
         internal virtual Vector2 Half() => default;
         internal virtual float Radius() => -1;
-        public Bounds bounds { get { var h = Half(); return new Bounds(Center(), new Vector3(h.x * 2, h.y * 2, 0)); } }
     }
 
     public class BoxCollider2D : Collider2D
@@ -130,17 +129,18 @@ namespace UnityEngine
         public bool IsName(string name) => state != null && (name == state || name == "Base Layer." + state);
     }
 
-    // No controller asset here: the host maps triggers to states (MapTrigger) and sets StartState.
+    // No controller asset here: the host maps triggers to states (MapTrigger) and may set the State.
     public class Animator : Behaviour
     {
-        Dictionary<string, string> map = new Dictionary<string, string>();
+        Dictionary<string, string> map = new Dictionary<string, string>(), events = new Dictionary<string, string>();
         List<string> pending = new List<string>();
-        string state, start;
+        string state;
         public float speed = 1;
 
-        public string StartState { get => start; set { start = value; state = value; } }
         public string State { get { Apply(); return state; } set => state = value; }
         public void MapTrigger(string trigger, string toState) => map[trigger] = toState;
+        // A clip's animation event: entering the state sends the message to the object's scripts.
+        public void MapEvent(string state, string message) => events[state] = message;
 
         // A trigger set while the component is off waits until it is on again; an inactive object drops it.
         public void SetTrigger(string name)
@@ -153,17 +153,23 @@ namespace UnityEngine
         void Apply()
         {
             if (!isActiveAndEnabled) return;
-            foreach (var t in pending) state = map[t];
+            var due = pending.ToArray();
             pending.Clear();
+            foreach (var t in due)
+            {
+                state = map[t];
+                if (events.TryGetValue(state, out var message)) gameObject.SendMessage(message, SendMessageOptions.DontRequireReceiver);
+            }
         }
 
-        public void Rebind() { pending.Clear(); state = start; }
+        public void Rebind() { pending.Clear(); state = null; }
         public void Update(float deltaTime) => Apply();
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo(State);
 
         protected internal override void OnCloned()
         {
             map = new Dictionary<string, string>(map);
+            events = new Dictionary<string, string>(events);
             pending = new List<string>(pending);
         }
     }
@@ -404,8 +410,7 @@ namespace UnityEngine
             a is string s ? "\"" + s + "\"" : a is AndroidJavaObject o ? o.label : Convert.ToString(a, CultureInfo.InvariantCulture);
 
         static T Result<T>(string label) =>
-            typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject(label) :
-            typeof(T) == typeof(string) ? (T)(object)label : default;
+            typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject(label) : default;
     }
 
     public class AndroidJavaClass : AndroidJavaObject

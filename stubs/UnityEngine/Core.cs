@@ -30,12 +30,9 @@ namespace UnityEngine
         public override string ToString() => name + " (" + GetType().FullName + ")";
         internal Object Duplicate() => (Object)MemberwiseClone();
 
-        public static Object Instantiate(Object original) => EngineHost.Clone(original, null, false, default, default);
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => EngineHost.Clone(original, null, true, position, rotation);
-        public static Object Instantiate(Object original, Transform parent) => EngineHost.Clone(original, parent, false, default, default);
         public static T Instantiate<T>(T original) where T : Object => (T)EngineHost.Clone(original, null, false, default, default);
         public static void Destroy(Object obj, float t = 0f) { if (obj) EngineHost.destroys.Add((obj, Time.now + t)); }
-        public static void DestroyImmediate(Object obj) => EngineHost.DestroyNow(obj);
         public static void DontDestroyOnLoad(Object obj) { var g = obj as GameObject ?? (obj as Component)?.go; if (!(g is null)) g.keep = true; }
         public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
         public static Object FindObjectOfType(Type type) => EngineHost.Active().FirstOrDefault(type.IsInstanceOfType);
@@ -63,7 +60,6 @@ namespace UnityEngine
         public bool activeSelf => self;
         public bool activeInHierarchy => self && !destroyed && (tr.p is null || tr.p.go.activeInHierarchy);
         public void SetActive(bool value) { if (self == value) return; self = value; EngineHost.Sync(this); }
-        public bool CompareTag(string t) => tag == t;
 
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
         public Component AddComponent(Type type)
@@ -86,10 +82,7 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() { foreach (var c in comps) if (c is T t) return t; return default; }
-        public Component GetComponent(Type type) => comps.FirstOrDefault(type.IsInstanceOfType);
-        public Component GetComponent(string type) => comps.FirstOrDefault(c => c.GetType().Name == type);
         public T[] GetComponents<T>() => comps.OfType<T>().ToArray();
-        public T GetComponentInChildren<T>() => GetComponentsInChildren<T>().FirstOrDefault();
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { var l = new List<T>(); Collect(this, includeInactive, l); return l.ToArray(); }
         static void Collect<T>(GameObject g, bool all, List<T> l)
         {
@@ -103,7 +96,6 @@ namespace UnityEngine
             return default;
         }
 
-        public void SendMessage(string methodName) => Message(methodName, false, null, SendMessageOptions.RequireReceiver);
         public void SendMessage(string methodName, object value, SendMessageOptions options = SendMessageOptions.RequireReceiver) => Message(methodName, true, value, options);
         public void SendMessage(string methodName, SendMessageOptions options) => Message(methodName, false, null, options);
         void Message(string m, bool hasArg, object arg, SendMessageOptions options)
@@ -115,9 +107,6 @@ namespace UnityEngine
         }
 
         public static GameObject Find(string name) => EngineHost.objects.FirstOrDefault(g => g.name == name && g.activeInHierarchy);
-        public static GameObject[] FindGameObjectsWithTag(string tag) => EngineHost.objects.Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
-        public static GameObject FindWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
-        public static GameObject FindGameObjectWithTag(string tag) => FindWithTag(tag);
     }
 
     public class Component : Object
@@ -129,17 +118,9 @@ namespace UnityEngine
         public override string name { get => go.name; set => go.name = value; }
         public Renderer renderer => go.GetComponent<Renderer>();
         public GUITexture guiTexture => go.GetComponent<GUITexture>();
-        public bool CompareTag(string t) => go.tag == t;
         public T GetComponent<T>() => go.GetComponent<T>();
-        public Component GetComponent(Type type) => go.GetComponent(type);
-        public Component GetComponent(string type) => go.GetComponent(type);
-        public T[] GetComponents<T>() => go.GetComponents<T>();
-        public T GetComponentInChildren<T>() => go.GetComponentInChildren<T>();
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
         public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
-        public void SendMessage(string methodName) => go.SendMessage(methodName);
-        public void SendMessage(string methodName, object value, SendMessageOptions options = SendMessageOptions.RequireReceiver) => go.SendMessage(methodName, value, options);
-        public void SendMessage(string methodName, SendMessageOptions options) => go.SendMessage(methodName, options);
         // Hooks for the other stand-ins: after Instantiate copied and remapped the fields; after attaching.
         protected internal virtual void OnCloned() { }
         protected internal virtual void OnAttached() { }
@@ -158,9 +139,6 @@ namespace UnityEngine
         public void Invoke(string methodName, float time) => EngineHost.AddInvoke(this, methodName, time, 0f);
         public void InvokeRepeating(string methodName, float time, float repeatRate) => EngineHost.AddInvoke(this, methodName, time, repeatRate);
         public void CancelInvoke() { foreach (var i in EngineHost.invokes) if (ReferenceEquals(i.owner, this)) i.dead = true; }
-        public void CancelInvoke(string methodName) { foreach (var i in EngineHost.invokes) if (ReferenceEquals(i.owner, this) && i.name == methodName) i.dead = true; }
-        public bool IsInvoking() => EngineHost.invokes.Exists(i => ReferenceEquals(i.owner, this) && !i.dead);
-        public bool IsInvoking(string methodName) => EngineHost.invokes.Exists(i => ReferenceEquals(i.owner, this) && !i.dead && i.name == methodName);
 
         public Coroutine StartCoroutine(IEnumerator routine) => EngineHost.StartRoutine(this, routine, null);
         public Coroutine StartCoroutine(string methodName, object value = null)
@@ -170,15 +148,12 @@ namespace UnityEngine
             return EngineHost.StartRoutine(this, EngineHost.Call(this, m, value) as IEnumerator, methodName);
         }
         public void StopCoroutine(string methodName) => Stop(c => c.name == methodName);
-        public void StopCoroutine(IEnumerator routine) => Stop(c => c.root == routine);
-        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
-        public void StopAllCoroutines() => Stop(c => true);
         void Stop(Predicate<Coroutine> p) { foreach (var c in EngineHost.routines) if (ReferenceEquals(c.owner, this) && p(c)) c.done = true; }
 
         public static void print(object message) => Debug.Log(message);
     }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Vector3 lp, ls = Vector3.one;
         internal Quaternion lr = Quaternion.identity;
@@ -186,27 +161,20 @@ namespace UnityEngine
         internal List<Transform> kids = new List<Transform>();
 
         public Vector3 localPosition { get => lp; set => lp = value; }
-        public Quaternion localRotation { get => lr; set => lr = value; }
         public Vector3 localScale { get => ls; set => ls = value; }
-        public Vector3 localEulerAngles { get => lr.eulerAngles; set => lr = Quaternion.Euler(value); }
         public Vector3 position { get => p is null ? lp : p.TransformPoint(lp); set => lp = p is null ? value : p.InverseTransformPoint(value); }
         public Quaternion rotation { get => p is null ? lr : p.rotation * lr; set => lr = p is null ? value : Quaternion.Inverse(p.rotation) * value; }
         public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
         public Vector3 lossyScale => p is null ? ls : Vector3.Scale(p.lossyScale, ls);
-        public Vector3 up => rotation * Vector3.up;
-        public Vector3 right => rotation * Vector3.right;
-        public Vector3 forward => rotation * Vector3.forward;
 
         public Vector3 TransformPoint(Vector3 v) { var w = lp + lr * Vector3.Scale(ls, v); return p is null ? w : p.TransformPoint(w); }
         public Vector3 InverseTransformPoint(Vector3 v) => Div(Quaternion.Inverse(lr) * ((p is null ? v : p.InverseTransformPoint(v)) - lp), ls);
         static Vector3 Div(Vector3 a, Vector3 b) => new Vector3(b.x == 0 ? 0 : a.x / b.x, b.y == 0 ? 0 : a.y / b.y, b.z == 0 ? 0 : a.z / b.z);
 
         public void Translate(Vector3 translation) => position += rotation * translation;
-        public void Rotate(Vector3 eulers) => lr = lr * Quaternion.Euler(eulers);
 
         public Transform parent { get => p; set => SetParent(value); }
         public Transform root => p is null ? this : p.root;
-        public int childCount => kids.Count;
         public Transform GetChild(int index) => kids[index];
         public void SetParent(Transform parent, bool worldPositionStays = true)
         {
@@ -218,13 +186,6 @@ namespace UnityEngine
             if (worldPositionStays) { position = wp; rotation = wr; ls = p is null ? ws : Div(ws, p.lossyScale); }
             EngineHost.Sync(go);
         }
-        public Transform Find(string path)
-        {
-            var t = this;
-            foreach (var part in path.Split('/')) if ((t = t.kids.FirstOrDefault(k => k.go.name == part)) is null) return null;
-            return t;
-        }
-        public IEnumerator GetEnumerator() => kids.ToList().GetEnumerator();
     }
 
     public class Camera : Behaviour
@@ -310,7 +271,6 @@ namespace UnityEngine
         public static int loadedLevel => EngineHost.level;
         public static string loadedLevelName => EngineHost.levelName;
         public static void LoadLevel(int index) => EngineHost.RequestLoad(index);
-        public static void LoadLevel(string name) => EngineHost.RequestLoad(EngineHost.SceneIndex(name));
         public static void OpenURL(string url) => EngineHost.Print("OpenURL " + url);
         public static void Quit() { PlayerPrefs.Save(); EngineHost.QuitRequested = true; EngineHost.Print("Application.Quit"); }
         public static NetworkReachability internetReachability
@@ -352,7 +312,7 @@ namespace UnityEngine
                 var f = line.Split('\t');
                 if (f.Length != 3) continue;
                 string k = Regex.Unescape(f[1]), v = Regex.Unescape(f[2]);
-                values[k] = f[0] == "i" ? int.Parse(v, CultureInfo.InvariantCulture) : f[0] == "f" ? float.Parse(v, CultureInfo.InvariantCulture) : (object)v;
+                values[k] = f[0] == "i" ? int.Parse(v, CultureInfo.InvariantCulture) : (object)float.Parse(v, CultureInfo.InvariantCulture);
             }
             return values;
         }
@@ -361,19 +321,14 @@ namespace UnityEngine
 
         public static void SetInt(string key, int value) => V[key] = value;
         public static void SetFloat(string key, float value) => V[key] = value;
-        public static void SetString(string key, string value) => V[key] = value ?? "";
         public static int GetInt(string key, int defaultValue = 0) => V.TryGetValue(key, out var v) && v is int i ? i : defaultValue;
         public static float GetFloat(string key, float defaultValue = 0f) => V.TryGetValue(key, out var v) && v is float f ? f : defaultValue;
-        public static string GetString(string key, string defaultValue = "") => V.TryGetValue(key, out var v) && v is string s ? s : defaultValue;
-        public static bool HasKey(string key) => V.ContainsKey(key);
-        public static void DeleteKey(string key) => V.Remove(key);
-        public static void DeleteAll() => V.Clear();
         public static void Save()
         {
             var sb = new StringBuilder();
             foreach (var kv in V)
             {
-                string t = kv.Value is int ? "i" : kv.Value is float ? "f" : "s";
+                string t = kv.Value is int ? "i" : "f";
                 sb.Append(t).Append('\t').Append(Esc(kv.Key)).Append('\t')
                   .Append(Esc(Convert.ToString(kv.Value, CultureInfo.InvariantCulture))).Append('\n');
             }
@@ -410,7 +365,6 @@ namespace UnityEngine
     {
         internal MonoBehaviour owner;
         internal string name;
-        internal IEnumerator root;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal object wait;
         internal double until;
@@ -420,7 +374,7 @@ namespace UnityEngine
 
     public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
     public enum RuntimePlatform { Android = 11 }
-    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+    public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
     public enum KeyCode { None = 0, Escape = 27 }
 
     [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }

@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.ExceptionServices;
 
 namespace UnityEngine
 {
@@ -16,7 +15,6 @@ namespace UnityEngine
         public static Action<string> Output = Console.WriteLine;
         public static string DataPath = Path.Combine(Path.GetTempPath(), "game-data");
         public static bool QuitRequested;
-        public static bool RethrowErrors; // tests: let script exceptions through instead of logging them
         public static int ScreenWidth = 720, ScreenHeight = 1280;
 
         internal sealed class Invocation { public MonoBehaviour owner; public string name; public double due; public float rate; public bool dead; }
@@ -35,7 +33,6 @@ namespace UnityEngine
 
         public static void Print(string line) => Output?.Invoke(line);
         public static void RegisterScene(int index, string name, Action build) => scenes[index] = (name, build);
-        internal static int SceneIndex(string name) { foreach (var s in scenes) if (s.Value.name == name) return s.Key; return -1; }
         internal static void RequestLoad(int index)
         {
             if (scenes.ContainsKey(index)) pendingLoad = index;
@@ -208,7 +205,6 @@ namespace UnityEngine
         }
         static void Report(Exception e)
         {
-            if (RethrowErrors) ExceptionDispatchInfo.Capture(e).Throw();
             Print("Exception: " + e.GetType().Name + ": " + e.Message + " " + e.StackTrace?.Split('\n')[0].Trim());
         }
 
@@ -235,7 +231,7 @@ namespace UnityEngine
         {
             if (e == null) return null;
             if (!mb.go.activeInHierarchy) { Debug.LogError("Coroutine couldn't be started because the the game object '" + mb.name + "' is inactive!"); return null; }
-            var c = new Coroutine { owner = mb, name = name, root = e };
+            var c = new Coroutine { owner = mb, name = name };
             c.stack.Push(e);
             routines.Add(c);
             Advance(c);
