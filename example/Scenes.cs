@@ -232,7 +232,8 @@ public static class Scenes
 		OpponentControllScript control = d.Add<OpponentControllScript>();
 		control.speed = isBig ? 2.5f : 3f;
 		control.animator = animator;
-		d.Add<IsOpponentBig>().isBig = isBig;
+		if (isBig)
+			d.Add<IsOpponentBig>();
 		OpponentJumpScript jump = d.Add<OpponentJumpScript>();
 		jump.shadow = Go("Shadow", d);
 		jump.opponentAnimator = animator;

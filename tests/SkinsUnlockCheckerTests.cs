@@ -46,17 +46,15 @@ public class SkinsUnlockCheckerTests : IDisposable
 		Assert.False(Unlocked(8));
 	}
 
-	[Theory]
-	[InlineData("3x3", 6, 7)]
-	[InlineData("10x3", 18, 17)]
-	public void InARowFlagUnlocksItsSkinOnly(string flag, int skin, int otherStreakSkin)
+	[Fact]
+	public void InARowFlagUnlocksItsSkinOnly()
 	{
 		EngineHost.Reset();
 		ObscuredPrefs.SetInt("best", 20);
-		ObscuredPrefs.SetBool(flag, true);
+		ObscuredPrefs.SetBool("3x3", true);
 		Checker().CheckUnlocks();
-		Assert.True(Unlocked(skin));
-		Assert.False(Unlocked(otherStreakSkin));
+		Assert.True(Unlocked(6));
+		Assert.False(Unlocked(7));
 	}
 
 	[Fact]

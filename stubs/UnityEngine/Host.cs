@@ -230,7 +230,7 @@ namespace UnityEngine
         internal static Coroutine StartRoutine(MonoBehaviour mb, IEnumerator e, string name)
         {
             if (e == null) return null;
-            if (!mb.go.activeInHierarchy) { Debug.LogError("Coroutine couldn't be started because the the game object '" + mb.name + "' is inactive!"); return null; }
+            if (!mb.go.activeInHierarchy) { Debug.LogError("Coroutine couldn't be started because the game object '" + mb.name + "' is inactive!"); return null; }
             var c = new Coroutine { owner = mb, name = name };
             c.stack.Push(e);
             routines.Add(c);
