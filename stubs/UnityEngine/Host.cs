@@ -270,7 +270,6 @@ namespace UnityEngine
             if (w is Coroutine k) return k.done;
             if (w == null) return true;
             var t = w.GetType();
-            if (t.GetProperty("keepWaiting")?.GetValue(w) is bool keep) return !keep;
             if (t.GetProperty("isDone")?.GetValue(w) is bool done) return done;
             return true;
         }
