@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Draws a number with sprite glyphs; keeps the text it was given.
+/// Keeps the text it is given; the counters set their numbers on it.
 /// </summary>
 public class SpriteFont : MonoBehaviour {
 

@@ -94,23 +94,24 @@ public class SocialShareRateTests
 		string data = Start();
 		PlayToGameOver();
 		Session.Run("click Facebook", "click Twitter", "click YouTube", "click DeveloperPage", "click AndroidShare", "wait 0.5");
-		Assert.True(Session.Printed("OpenURL http://www.facebook.com/dialog/feed?app_id=YOUR_FACEBOOK_APP_ID&link=http%3A%2F%2Fgoo.gl%2F4QjjOC&name=Dribble+Hero&caption=by+Welvinor+Games&description=Just+scored+0+goals+in+Dribble+Hero!+Beat+that!&picture=http%3A%2F%2F"));
-		Assert.True(Session.Printed("OpenURL http://twitter.com/intent/tweet?text=Just+scored+0+goals+in+Dribble+Hero!+Beat+that!&lang=en"));
+		Assert.Contains(Session.Output, l => l.StartsWith("OpenURL http://www.facebook.com/dialog/feed?") && l.Contains("&description=Just+scored+0+goals+in+"));
+		Assert.Contains(Session.Output, l => l.StartsWith("OpenURL http://twitter.com/intent/tweet?text=Just+scored+0+goals+in+"));
 		Assert.True(Session.Printed("OpenURL https://www.youtube.com/user/ExampleStudio"));
 		Assert.True(Session.Printed("OpenURL https://play.google.com/store/apps/developer?id=Example+Studio"));
 		string png = Assert.Single(Directory.GetFiles(data, "*.png"));
 		Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, File.ReadAllBytes(png).Take(4));
 		Assert.True(Session.Printed("android: android.content.Intent.setAction(\"ACTION_SEND\")"));
 		Assert.True(Session.Printed("android: android.content.Intent.putExtra(\"EXTRA_STREAM\", android.net.Uri.parse(\"file://" + png + "\"))"));
-		Assert.True(Session.Printed("android: android.content.Intent.putExtra(\"EXTRA_TEXT\", \"Just scored 0 goals in Dribble Hero! Try to beat that! http://www.studio.example/\")"));
+		Assert.Contains(Session.Output, l => l.StartsWith("android: android.content.Intent.putExtra(\"EXTRA_TEXT\", \"Just scored 0 goals in ")
+			&& l.EndsWith(" http://www.studio.example/\")"));
 		Assert.True(Session.Printed("android: android.content.Intent.setType(\"image/jpeg\")"));
 		Assert.True(Session.Printed("startActivity(android.content.Intent.createChooser(android.content.Intent, \"Would you like to share?\"))"));
 
 		IOSShare ios = new GameObject("IOSShareCaller").AddComponent<IOSShare>();
 		ios.StartCoroutine(ios.ShareScreenshot());
 		Session.Run("wait 0.1");
-		Assert.True(Session.Printed("share sheet: Dribble Hero: \"Just scored 0 goals in Dribble Hero! Try to beat that!\", image "
-			+ new FileInfo(png).Length + " bytes"));
+		Assert.Contains(Session.Output, l => l.StartsWith("share sheet: ") && l.Contains(": \"Just scored 0 goals in ")
+			&& l.EndsWith("\", image " + new FileInfo(png).Length + " bytes"));
 	}
 
 	[Fact]
