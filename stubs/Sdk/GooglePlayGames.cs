@@ -25,7 +25,7 @@ namespace GooglePlayGames
 
 		PlayGamesPlatform() { user = new LocalUser(this); }
 
-		public static void ResetForTest() { Instance = new PlayGamesPlatform(); FailSignIn = false; }
+		public static void ResetForTest() { Instance = new PlayGamesPlatform(); }
 
 		public static PlayGamesPlatform Activate()
 		{

@@ -79,7 +79,7 @@ namespace Unibill
 		}
 
 		public static void MarkPaidForTest(string id) { paid.Add(id); }
-		public static void ResetForTest() { paid.Clear(); counts.Clear(); ready = FailInitialise = false; }
+		public static void ResetForTest() { paid.Clear(); counts.Clear(); answers.Clear(); }
 
 		public static void Initialise()
 		{
