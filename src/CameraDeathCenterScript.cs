@@ -20,7 +20,7 @@ public class CameraDeathCenterScript : MonoBehaviour {
 		if(isReadyToCenter)
 		{
 			// The target point sits 4 units above the Fight object.
-			Vector3 center = fightAnimation.transform.position + new Vector3(0,4f, Camera.main.transform.position.z);
+			Vector3 center = fightAnimation.transform.position + new Vector3(0,4f, Camera.main.transform.position.z - fightAnimation.transform.position.z);
 			// Eases toward the target; with Speed 2 at 60 fps it covers about 3.3% of the gap per
 			// frame.
 			Camera.main.transform.position = Vector3.Lerp(Camera.main.transform.position, center, Speed * Time.deltaTime);

@@ -64,8 +64,9 @@ public class CustomTimer : MonoBehaviour {
 			currentTime -= Time.unscaledDeltaTime;
 		}
 
-		// Below 0.01 the value snaps to exactly zero and stops, so the countdown ends at 0.
-		if (currentTime < 0.01f)
+		// Counting back, below 0.01 the value snaps to exactly zero and stops, so the countdown ends
+		// at 0.
+		if (isBack && currentTime < 0.01f)
 		{
 			currentTime = 0;
 			isBack = !isBack;

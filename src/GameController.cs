@@ -716,7 +716,6 @@ public class GameController : MonoBehaviour
     void RestartLevel2()
     {
         AppSettings.WatchedRewardedVideo = false;
-        AppSettings.WatchedRewardedVideo = true;
         Debug.Log("restart_level");
         AppSettings.RestartLevel();
 	}

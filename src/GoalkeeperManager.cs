@@ -43,7 +43,6 @@ public class GoalkeeperManager : MonoBehaviour
 
     public void updateGoalkeeper(int color)
     {
-        color = 4;
         switch (color)
 
         {

@@ -25,6 +25,7 @@ public class IOSShare : MonoBehaviour
         screenTexture.Apply();
 
         byte[] dataToSave = screenTexture.EncodeToPNG();
+        Destroy(screenTexture);
         // The timestamp has one-second resolution, so two captures within the same second write to
         // the same file.
         string destination = Path.Combine( Application.persistentDataPath, System.DateTime.Now.ToString("yyyy-MM-dd-HHmmss") + ".png");
@@ -32,8 +33,8 @@ public class IOSShare : MonoBehaviour
         File.WriteAllBytes(destination, dataToSave);
 
         // The PNG is read back from disk through WWW so the shared bytes are exactly what was
-        // saved.
-        WWW www = new WWW(destination);
+        // saved; WWW takes a file URL, not a plain path.
+        WWW www = new WWW("file://" + destination);
 
         yield return www;
 
@@ -93,6 +94,7 @@ public class IOSShare : MonoBehaviour
 		screenshot.Apply ();
 
 		imgBytes = screenshot.EncodeToPNG ();
+		Destroy (screenshot);
 		imgLength = (uint)imgBytes.Length;
 		Debug.Log("take capture completed!");
 		Debug.Log ("StreamingIMG = " + streamingImg);

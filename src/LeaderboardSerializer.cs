@@ -82,9 +82,16 @@ public class LeaderboardSerializer : MonoBehaviour
             bf.Binder = new LeaderboardBinder();
             FileStream file = File.Open(Application.persistentDataPath + fileName, FileMode.Open);
             // A SerializationException from the binder is not caught here and propagates to the
-            // caller.
-            Leaderboard leaderboard = bf.Deserialize(file) as Leaderboard;
-            file.Close();
+            // caller, after the file is closed.
+            Leaderboard leaderboard;
+            try
+            {
+                leaderboard = bf.Deserialize(file) as Leaderboard;
+            }
+            finally
+            {
+                file.Close();
+            }
             top10 = leaderboard.top10;
         }
     }

@@ -28,10 +28,11 @@ public class MenuAnimationScript : MonoBehaviour, IEventSystemHandler {
 
 	// Use this for initialization
 	void Start () {
-		// Start and OnEnable both start RandomAnimations, so a first enable can run two loops at
-		// once.
+		// Start and OnEnable both start RandomAnimations, so the loop OnEnable may have started is
+		// stopped first and only one runs.
 		player = AppSettings.PlayerObject.GetComponent<Animator>();
 		if(IsRandomAnimationEnabled) {
+			StopCoroutine("RandomAnimations");
 			StartCoroutine("RandomAnimations");
 		}
 	}
@@ -60,8 +61,8 @@ public class MenuAnimationScript : MonoBehaviour, IEventSystemHandler {
 	IEnumerator RandomAnimations() {
 		// The idle animation loop stops once the game starts or a restart is in progress.
 		while(!AppSettings.IsGameStarted && !AppSettings.IsLevelRestarted) {
-			// Range(0, 3) gives only 0 to 2, so cases 3, 4 and 5 are never reached.
-			int rnd = Random.Range(0, 3);
+			// Range(0, 6) gives 0 to 5, one of the six cases.
+			int rnd = Random.Range(0, 6);
 			switch(rnd) {
 				case 0:
 					player.SetTrigger("PushRight");

@@ -93,9 +93,7 @@ public class PauseCounterAnimationScript : MonoBehaviour {
 
 	public void AnimatePauseBackward () {
 		animateBackward = true;
-		// Started by reference, so the string StopCoroutine("AnimateBackward") does not stop it.
-		// Only the flag ends it.
-		StartCoroutine (AnimateBackward ());
+		StartCoroutine ("AnimateBackward");
 	}
 
 	public void StopAnimating () {

@@ -29,7 +29,7 @@ public class PlayerGameOverTriggerScript : MonoBehaviour
 	void Update ()
 	{
 		if (isCameraCentering) {
-			Vector3 end = fightAnimation.transform.position + new Vector3 (0, 4, Camera.main.transform.position.z);
+			Vector3 end = fightAnimation.transform.position + new Vector3 (0, 4, Camera.main.transform.position.z - fightAnimation.transform.position.z);
 			Camera.main.transform.position = Vector3.Lerp (Camera.main.transform.position, end, 5 * Time.deltaTime);
 		}		
 	}

@@ -21,6 +21,7 @@ public class ShareFaceTweetRate : MonoBehaviour
 	public int score;
 	private CheckInternetConnection internetConnection;
 	private RectTransform rateRectTransform;
+	private Vector2 rateStartPosition;
 
 
 	private bool isProcessing = false;
@@ -33,6 +34,7 @@ public class ShareFaceTweetRate : MonoBehaviour
 	private void Start ()
 	{
 		rateRectTransform = ratePopUp.GetComponent<RectTransform>();
+		rateStartPosition = rateRectTransform.anchoredPosition;
 	}
 
 	private void OnEnable()
@@ -215,6 +217,9 @@ public class ShareFaceTweetRate : MonoBehaviour
 	private void DisableRatePopUp()
 	{
 		ratePopUp.SetActive(false);
+		// Back in place for the next time it opens.
+		ratePopUp.GetComponent<Image>().enabled = true;
+		rateRectTransform.anchoredPosition = rateStartPosition;
 	}
 
 
@@ -234,6 +239,7 @@ public class ShareFaceTweetRate : MonoBehaviour
 		screenTexture.ReadPixels(new Rect(0f, 0f, Screen.width, Screen.height), 0, 0);
 		screenTexture.Apply();
 		byte[] dataToSave = screenTexture.EncodeToPNG();
+		Destroy(screenTexture);
 
 
 		// The timestamp name gives each screenshot its own file, but two shares within the same
@@ -256,7 +262,7 @@ public class ShareFaceTweetRate : MonoBehaviour
 			intentObject.Call<AndroidJavaObject>("putExtra",intentClass.GetStatic<string>("EXTRA_TEXT"),"Just scored " + score + " goals in Dribble Hero! Try to beat that! http://www.studio.example/");
 			
 			intentObject.Call<AndroidJavaObject>("putExtra",intentClass.GetStatic<string>("EXTRA_SUBJECT"),"Dribble Hero");
-			intentObject.Call<AndroidJavaObject>("setType","image/jpeg");
+			intentObject.Call<AndroidJavaObject>("setType","image/png");
 			
 			AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer"); 
 			AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");

@@ -243,6 +243,10 @@ public class ShopControllerScript : MonoBehaviour {
 				newSkin.SetActive(false);
 			}
 		}
+		else
+		{
+			newSkin.SetActive(false);
+		}
 
 		// Shows the marker while a new skin lies above the current index.
 		if(ObscuredPrefs.GetInt("newSkin") > skinID)

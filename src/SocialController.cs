@@ -68,8 +68,8 @@ public class SocialController : MonoBehaviour {
 	{
 		Debug.Log("Authenticate Authenticate Authenticate Authenticate");
 
-		// A failed sign-in stores CanceledLogin, so automatic sign-in is never tried again at
-		// start; only ShowSocialPopUp retries it.
+		// A failed sign-in stores CanceledLogin, so automatic sign-in is not tried again at start
+		// until a sign-in through ShowSocialPopUp succeeds.
 		if (Social.localUser.authenticated == false && !ObscuredPrefs.GetBool("CanceledLogin")){
 			Social.localUser.Authenticate (success => {
 				if (success) {
@@ -103,6 +103,7 @@ public class SocialController : MonoBehaviour {
 			Social.localUser.Authenticate (success => {
 				if (success) {
 					Debug.Log ("You've logged in");
+					ObscuredPrefs.SetBool("CanceledLogin", false);
 					socialPopUp.SetActive (true);
 					AppSettings.IsInSocialPopUp = true;
 

@@ -28,9 +28,6 @@ public class SoundManagerScript : MonoBehaviour
 
 	void Awake ()
 	{
-		// Set before the singleton check, so every copy that wakes applies it.
-		AudioSettings.outputSampleRate = 44100;
-		
 		// A copy arriving with a reloaded scene destroys itself, keeping the first manager and its
 		// playing sources.
 		if (instance != null && instance != this) 
@@ -40,6 +37,10 @@ public class SoundManagerScript : MonoBehaviour
 		} 
 
 		instance = this;
+
+		// Set by the first manager only: setting it resets audio, which would stop its playing
+		// sources when a copy wakes.
+		AudioSettings.outputSampleRate = 44100;
 
 		DontDestroyOnLoad (gameObject);
 	}

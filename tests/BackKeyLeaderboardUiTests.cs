@@ -131,7 +131,7 @@ public class BackKeyLeaderboardUiTests
 		Session.Run("wait 4", "click LeaderboardButton");
 		Assert.True(Session.Printed("Unexpected type in leaderboard file"));
 		Assert.Empty(LeaderboardSerializer.GetInstance().GetTop10());
-		// Kept as it was, not saved over (the refused load leaves the file open, so only its details are read).
+		// Kept as it was, not saved over.
 		FileInfo after = new FileInfo(file);
 		Assert.Equal((before.Length, before.LastWriteTimeUtc), (after.Length, after.LastWriteTimeUtc));
 	}

@@ -45,6 +45,9 @@ public class RunTests
 		Assert.True(Skater().transform.position.y > startY);
 		Assert.True(Camera.main.transform.position.y > -17);
 		Assert.Contains(Object.FindObjectsOfType<OpponentControllScript>(), o => o.transform.position.y > 0);
+		// The keeper wears the first wave's colour: defender types 2k and 2k + 1 go with keeper k.
+		int type = Object.FindObjectsOfType<OpponentControllScript>()[0].name[^8] - '0';
+		Assert.Equal(new[] { type / 2 }, Enumerable.Range(0, 4).Where(k => GameObject.Find("Goalkeeper " + k) != null));
 		Session.Run("drag 360 460", "wait 8");
 		Assert.True(Session.Printed("SpawnNext"));
 		Assert.Equal(2, Object.FindObjectsOfType<BackgroundSizeScript>().Length);

@@ -104,7 +104,7 @@ public class SocialShareRateTests
 		Assert.True(Session.Printed("android: android.content.Intent.putExtra(\"EXTRA_STREAM\", android.net.Uri.parse(\"file://" + png + "\"))"));
 		Assert.Contains(Session.Output, l => l.StartsWith("android: android.content.Intent.putExtra(\"EXTRA_TEXT\", \"Just scored 0 goals in ")
 			&& l.EndsWith(" http://www.studio.example/\")"));
-		Assert.True(Session.Printed("android: android.content.Intent.setType(\"image/jpeg\")"));
+		Assert.True(Session.Printed("android: android.content.Intent.setType(\"image/png\")"));
 		Assert.True(Session.Printed("startActivity(android.content.Intent.createChooser(android.content.Intent, \"Would you like to share?\"))"));
 
 		IOSShare ios = new GameObject("IOSShareCaller").AddComponent<IOSShare>();
@@ -146,6 +146,11 @@ public class SocialShareRateTests
 		Assert.Equal(rate, ObscuredPrefs.GetInt("rate"));
 		Assert.Equal(0, ObscuredPrefs.GetInt("gamesToRate"));
 		Assert.False(ShownText("[RateText]"));
+		// Opened again in the same scene, it stands where it was, with its image.
+		Object.FindObjectOfType<ShareFaceTweetRate>().OpenRatePopUp();
+		GameObject popUp = GameObject.Find("RatePopUp");
+		Assert.Equal(askedAgain, popUp != null && popUp.GetComponent<UnityEngine.UI.Image>().enabled && popUp.transform.localPosition.y == 0);
+		Session.Run("click " + button, "wait 0.8");
 		ObscuredPrefs.SetInt("gamesToRate", 5);
 		Session.Run("click PlayAgain", "wait 1");
 		PlayToGameOver();

@@ -371,13 +371,14 @@ namespace UnityEngine
         public static void DrawWireSphere(Vector3 center, float radius) { }
     }
 
-    // Reads local files (a path or file:// address) at once; other addresses fail, as nothing is reached.
+    // Reads local files (a file:// address) at once; a plain path is no address, and other addresses fail, as
+    // nothing is reached.
     public class WWW
     {
         public WWW(string url)
         {
-            string path = url.StartsWith("file://") ? url.Substring(7) : url;
-            if (url.Contains("://") && !url.StartsWith("file://")) error = "Cannot connect to destination host";
+            string path = url.StartsWith("file://") ? url.Substring(7) : null;
+            if (path == null) error = url.Contains("://") ? "Cannot connect to destination host" : "unsupported URL";
             else if (File.Exists(path)) bytes = File.ReadAllBytes(path);
             else error = "Couldn't open file " + path;
         }
