@@ -3,7 +3,7 @@ using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 using Xunit;
 
-// Jobs 1 to 4: launch, a run, slow motion, scoring.
+// Launch, a run, slow motion, scoring.
 public class RunTests
 {
 	static GameObject Skater()
