@@ -25,7 +25,7 @@ public class EnemyBigPoolerScript : MonoBehaviour {
 		{
 			for(int i = 0; i < pooledAmount; i++)
 			{
-				pooledObject = (GameObject)Instantiate(pooledTypes[a]);
+				pooledObject = Instantiate(pooledTypes[a]);
 				pooledObject.SetActive(false);
 				pooledObject.transform.SetParent(opponentHolder);
 				pooledObjects.Add(pooledObject);

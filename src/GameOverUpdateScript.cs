@@ -60,7 +60,7 @@ public class GameOverUpdateScript : MonoBehaviour
 
 		// Running mean, (old × (n − 1) + score) / n. With an average of 4.0, n = 3 and a score of
 		// 10, this gives (8 + 10) / 3 = 6.0. With n = 1 it is just the score.
-		ObscuredPrefs.SetFloat("average_score", (average_score*(games_since_update-1) + (int)AppSettings.Level) / games_since_update);
+		ObscuredPrefs.SetFloat("average_score", (average_score*(games_since_update-1) + AppSettings.Level) / games_since_update);
 
 
 
@@ -73,7 +73,7 @@ public class GameOverUpdateScript : MonoBehaviour
 		
 
 		// A tie with the best score does not count as a new best.
-		if ((int)AppSettings.Level > bestScore)
+		if (AppSettings.Level > bestScore)
 
 		{
 
@@ -215,7 +215,7 @@ public class GameOverUpdateScript : MonoBehaviour
 
 	{
 
-		int score = (int)AppSettings.Level;
+		int score = AppSettings.Level;
 
 
 
@@ -253,7 +253,7 @@ public class GameOverUpdateScript : MonoBehaviour
 
 	{
 
-		int score = (int)AppSettings.Level;
+		int score = AppSettings.Level;
 		var count = ObscuredPrefs.GetInt("10tdinarow");
 
 		if (score >= 10)
@@ -285,7 +285,7 @@ public class GameOverUpdateScript : MonoBehaviour
 
 	{
 
-		int score = (int)AppSettings.Level;
+		int score = AppSettings.Level;
 		var count = ObscuredPrefs.GetInt("9tdinarow");
 
 		if (score >= 9)
@@ -317,7 +317,7 @@ public class GameOverUpdateScript : MonoBehaviour
 
 	{
 
-		int score = (int)AppSettings.Level;
+		int score = AppSettings.Level;
 		var count = ObscuredPrefs.GetInt("7tdinarow");
 
 		if (score >= 7)
@@ -350,7 +350,7 @@ public class GameOverUpdateScript : MonoBehaviour
 
 	{
 
-		int score = (int)AppSettings.Level;
+		int score = AppSettings.Level;
 		var count = ObscuredPrefs.GetInt("6tdinarow");
 
 		if (score >= 6)
@@ -383,7 +383,7 @@ public class GameOverUpdateScript : MonoBehaviour
 
 	{
 
-		int score = (int)AppSettings.Level;
+		int score = AppSettings.Level;
 
 		var count = ObscuredPrefs.GetInt("5tdinarow");
 
@@ -417,7 +417,7 @@ public class GameOverUpdateScript : MonoBehaviour
 
 	{
 
-		int score = (int)AppSettings.Level;
+		int score = AppSettings.Level;
 
 		var count = ObscuredPrefs.GetInt("3tdinarow");
 

@@ -50,7 +50,7 @@ public class IOSShare : MonoBehaviour
                 yield break;
             }
             // The level value is what gets reported as the goal count in the share text.
-            score = (int)AppSettings.Level;
+            score = AppSettings.Level;
 			textForSharing = "Just scored " + score + " goals in Dribble Hero! Try to beat that!";
 			// Passing null for the exclusion list leaves every share-sheet activity available.
 			ActivityView.Share(textForSharing, subjectTitle, imgBytes, imgLength, null);
@@ -75,7 +75,7 @@ public class IOSShare : MonoBehaviour
                 Debug.Log("Image bytes array is null");
                 yield break;
             }
-            score = (int)AppSettings.Level;
+            score = AppSettings.Level;
 			textForSharing = "Just scored " + score + " goals in Dribble Hero! Try to beat that!";
 			ActivityView.Share(textForSharing, subjectTitle, imgBytes, imgLength, null);
         }
@@ -98,7 +98,7 @@ public class IOSShare : MonoBehaviour
 		imgLength = (uint)imgBytes.Length;
 		Debug.Log("take capture completed!");
 		Debug.Log ("StreamingIMG = " + streamingImg);
-		score = (int)AppSettings.Level;
+		score = AppSettings.Level;
 		textForSharing = "Just scored " + score + " goals in Dribble Hero! Try to beat that!";
 		// This path shares the in-memory PNG without writing a file and applies the
 		// excludedActivities field.

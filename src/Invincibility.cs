@@ -36,7 +36,7 @@ public class Invincibility : MonoBehaviour {
                 on = false;
                 tempTimer = 0;
             }
-            else if(on == false && 1.0f * tempTimer > blinkingSpeed)
+            else if(on == false && tempTimer > blinkingSpeed)
             {
                 on = true;
                 tempTimer = 0;

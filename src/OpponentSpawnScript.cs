@@ -12,7 +12,7 @@ public class OpponentSpawnScript : MonoBehaviour {
 	void Start () {
 		instance = this;
 		Invoke("SpawnWaveFirst", 0.5f);
-		actualLevel = (int)AppSettings.Level;
+		actualLevel = AppSettings.Level;
 		player = AppSettings.PlayerObject;
 	}
 	

@@ -192,7 +192,7 @@ public class PlayerControllerScript : MonoBehaviour
 
 				ShootPopupManager.instance.show ();
 
-				if ((int)AppSettings.Level == 0) {
+				if (AppSettings.Level == 0) {
 					// Only on level 0, the first attack pauses the game with the flick tutorial.
 					Invoke ("ShowTutorial", 0);
 				}
@@ -253,7 +253,7 @@ public class PlayerControllerScript : MonoBehaviour
 			float pH = Camera.main.pixelHeight;
 			float pW = Camera.main.pixelWidth;
 			Vector3 goalPosition = Camera.main.WorldToScreenPoint (goal.transform.position);
-			Vector2 directionSceneVector = (Vector2)(goalPosition - playerPosition);
+			Vector2 directionSceneVector = goalPosition - playerPosition;
 			// Scales the player-to-goal screen vector until it reaches the top edge; if that would
 			// cross a side edge, it is scaled to that edge instead, with a 25 px inset and 40 px
 			// from the top.

@@ -28,7 +28,7 @@ public class PlayerSpawnerScript : MonoBehaviour
 	void Start ()
 	{
 		foreach (var pooledType in pooledTypes) {
-			GameObject player = (GameObject)Instantiate (pooledType);
+			GameObject player = Instantiate (pooledType);
 			AppSettings.isInAttack = false;
 			player.transform.position = new Vector3 (0, SpawnPosition, -1);
 			player.SetActive (false);
@@ -38,7 +38,7 @@ public class PlayerSpawnerScript : MonoBehaviour
 		}
 
 		ShowNext ();
-		if (AppSettings.IsLevelRestarted && (int)AppSettings.Level == 0) {
+		if (AppSettings.IsLevelRestarted && AppSettings.Level == 0) {
 			AppSettings.PlayerObject.transform.position = new Vector3 (0, 55.5f, -1);
 		}
 	}

@@ -7,7 +7,7 @@ public class RelocateRetryCheers : MonoBehaviour
 	void Start ()
 	{
 		// Moves the retry cheers to y = 53 on level 0.
-		if ((int)AppSettings.Level == 0) {
+		if (AppSettings.Level == 0) {
 			transform.position = new Vector3 (0, 53, 0);
 		}
 	}

@@ -39,8 +39,8 @@ public class ShareFaceTweetRate : MonoBehaviour
 
 	private void OnEnable()
 	{
-		// The value shared as the goal count is AppSettings.Level cast to int.
-		score = (int) AppSettings.Level;
+		// The value shared as the goal count is AppSettings.Level.
+		score = AppSettings.Level;
 		androidShare.SetActive(true);
 		iOSShare.SetActive(false);
 		HandleRatePopUp();
