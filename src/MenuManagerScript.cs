@@ -143,8 +143,7 @@ public class MenuManagerScript : MonoBehaviour {
 			}
 		}
 
-		int skinToActivate = 0;
-		skinToActivate = Random.Range(0, availableSkins.Count);
+		int skinToActivate = Random.Range(0, availableSkins.Count);
 		Debug.Log ("randomized player = " + availableSkins[skinToActivate]);
 		playerSpawner.SelectSkin(availableSkins[skinToActivate]);
 	}

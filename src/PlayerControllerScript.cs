@@ -107,7 +107,6 @@ public class PlayerControllerScript : MonoBehaviour
 			// Zero vectors mean "no press recorded yet"; a gesture only counts once both ends were
 			// captured and differ in height.
 			if (startPosition.y != endPosition.y && startPosition != Vector3.zero && endPosition != Vector3.zero) {
-				float distX = endPosition.x - startPosition.x;
 				float distY = endPosition.y - startPosition.y;
 				// Only an upward drag ends the tutorial and restores normal time.
 				if (startPosition.y < endPosition.y && distY >= 0.1f) {
@@ -314,7 +313,6 @@ public class PlayerControllerScript : MonoBehaviour
 		}
 
 		if (startPosition.y != endPosition.y && startPosition != Vector3.zero && endPosition != Vector3.zero) {
-			float distX = endPosition.x - startPosition.x;
 			float distY = endPosition.y - startPosition.y;
 			// An upward drag of at least 0.1 pixels counts as a shot; the screen points are turned
 			// into world points before aiming.
@@ -353,8 +351,6 @@ public class PlayerControllerScript : MonoBehaviour
 		// The puck moves by a fixed step of 0.07 per frame, so it arrives after about 15 frames
 		// whatever the frame rate.
 		if (AppSettings.shoting && IsShootingEnabled) {
-			float distCovered = (Time.time - startTime) * GetSpeed () * puckSpeed;
-			float fracJourney = distCovered / journeyLength;
 			puck.transform.position = Vector3.Lerp (puckStart, puckDestination, shotingIterator);
 			if (shotingIterator >= 1) {
 				AppSettings.shoting = false;

@@ -95,9 +95,8 @@ public class RandomSpriteScript : MonoBehaviour
 		// Only the first call returns the stored last-level background; later calls pick at
 		// random.
 		if (!lastLevelUsed) {
-			Sprite bgSprite = AppSettings.LastLevelBackground;
 			lastLevelUsed = true;
-			return bgSprite;
+			return AppSettings.LastLevelBackground;
 		}
 		return GetRandomSprite ();
 	}

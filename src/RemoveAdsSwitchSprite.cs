@@ -16,8 +16,7 @@ public class RemoveAdsSwitchSprite : MonoBehaviour
 	{	
 		// A missing "gamesplayed" value is read as 0 here, so the swap applies.
 		if(ObscuredPrefs.GetInt("gamesplayed") < 2){
-			SpriteState spriteState;
-			spriteState = new SpriteState();
+			SpriteState spriteState = new SpriteState();
 			spriteState.disabledSprite = removeAds;
 			spriteState.highlightedSprite = removeAds;
 			spriteState.pressedSprite = removeAdsPressed;
