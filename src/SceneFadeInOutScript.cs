@@ -132,7 +132,7 @@ public class SceneFadeInOutScript : MonoBehaviour {
 		}
 		else
 		{
-			renderer.color = Color.Lerp(renderer.color,black,8f * Time.deltaTime);
+			renderer.color = Color.Lerp(renderer.color,black,fadeSpeed * Time.deltaTime);
 			
 			Time.timeScale = Mathf.Lerp(Time.timeScale,timeScaleLow ,fadeSpeed * tBlack);
 			Camera.main.orthographicSize = 10;
