@@ -234,7 +234,7 @@ public class GameController : MonoBehaviour
 
 				Vector3 playerHighestPos = player.position;
 
-   				StartCoroutine (WaitAndPrint (1.0f));
+   				StartCoroutine (WaitAndEndGame (1.0f));
 
 				playerHighestPos.y +=20 ;
 
@@ -248,7 +248,7 @@ public class GameController : MonoBehaviour
 
 				Vector3 playerHighestPos = player.position;
 
-   				StartCoroutine (WaitAndPrint (1.0f));
+   				StartCoroutine (WaitAndEndGame (1.0f));
 
 				playerHighestPos.y +=20 ;
 
@@ -816,7 +816,7 @@ public class GameController : MonoBehaviour
 	/// <summary>
 	/// Disables control at once; the game ends only after waitTime.
 	/// </summary>
-	IEnumerator  WaitAndPrint(float waitTime) {
+	IEnumerator  WaitAndEndGame(float waitTime) {
 
 		ScriptManager.TurnOffControl ();
 
